@@ -23,6 +23,7 @@ public abstract class GameTest : IDisposable
         Directory.SetCurrentDirectory(work);
         Console.SetOut(Output);
         Time.timeScale = 1;
+        foreach (var key in new[] { "w", "a", "s", "d", "leftShift", "e", "enter", "escape" }) UnityEngine.InputSystem.Keyboard.current.Release(key);
         Scenes.Register();
     }
 
