@@ -3,6 +3,7 @@
 // textures and clips are empty objects with names.
 using System;
 using System.Linq;
+using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -14,6 +15,9 @@ using Db = NorneLix.MainConfig.LocalizationDatabases;
 
 public static class Scenes
 {
+    /// <summary>SoundZone's flags, one a music layer, in the order of the Music object's children.</summary>
+    static readonly FieldInfo[] MusicLayers = typeof(SoundZone).GetFields().Where(f => f.FieldType == typeof(bool)).ToArray();
+
     public static void Register()
     {
         Engine.RegisterScene("MainMenu", MainMenu);
@@ -104,12 +108,12 @@ public static class Scenes
             Obj(name, sounds).Add<AudioSource>(a => a.clip = new AudioClip { name = name });
         var music = Obj("Music");
         music.tag = "Music";
-        foreach (var layer in typeof(SoundZone).GetFields().Where(f => f.FieldType == typeof(bool)))
+        foreach (var layer in MusicLayers)
             Obj(layer.Name, music).Add<AudioSource>(a => a.clip = new AudioClip { name = layer.Name });
 
         var camera = Obj("Main Camera", null, 0, 2, -10);
         camera.Add<Camera>();
-        camera.Add<CameraScript>(c => c.FollowedObject = player);
+        var follow = camera.Add<CameraScript>(c => c.FollowedObject = player);
         var video = camera.Add<VideoPlayer>(v => v.frameCount = 5);
         camera.Add<OutroCutscene>(o => o.outro = video);
 
@@ -159,7 +163,7 @@ public static class Scenes
             c.speed = 5;
         });
         eye.Oko.Add<Animator>(a => a.enabled = false);
-        eye.Oko.Add<EventAfterAnim>()._EventAfterAnim.AddListener(() => camera.GetComponent<CameraScript>().enabled = true);
+        eye.Oko.Add<EventAfterAnim>()._EventAfterAnim.AddListener(() => follow.enabled = true);
         Zone("EyeZone", 40, 0, 2).Add<InGameEventTrigger>().EventOnTriggerEnterPlayer.AddListener(eye.StartCutscene);
 
         var oneWay = Obj("OneWay", null, 46, -0.25f);
@@ -189,7 +193,7 @@ public static class Scenes
         flower.EventBeforeSvetlo.AddListener(() => textik.SetActive(false));
         flower.EventBeforeSvetlo.AddListener(() => svetlo.SetActive(true));
         flower.EventBeforeSvetlo.AddListener(() => hero.SetPosOnGameObject(flowerSpot));
-        flower.EventBeforeSvetlo.AddListener(() => camera.GetComponent<CameraScript>().enabled = true);
+        flower.EventBeforeSvetlo.AddListener(() => follow.enabled = true);
         var textikKeys = textik.Add<EventTrigger>();
         textikKeys.EventOnEnterE.AddListener(flower.Papa);
         textikKeys.EventOnLeft.AddListener(() => textikEvents._Log("The flower leans left."));
@@ -293,7 +297,6 @@ public static class Scenes
 
     static void Layers(SoundZone zone, Func<int, bool> on)
     {
-        var flags = typeof(SoundZone).GetFields().Where(f => f.FieldType == typeof(bool)).ToList();
-        for (int i = 0; i < flags.Count; i++) flags[i].SetValue(zone, on(i));
+        for (int i = 0; i < MusicLayers.Length; i++) MusicLayers[i].SetValue(zone, on(i));
     }
 }
