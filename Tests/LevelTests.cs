@@ -346,7 +346,7 @@ public class LevelTests : GameTest
         Run("press escape");
         Assert.False(Program.Find("Canvas/PauseMenu").activeSelf);
         Run("wait 2");
-        Assert.EndsWith(string.Join(Environment.NewLine, "Video: Main Camera plays", "0", "1", "2", "3", "4", "Scene: MainMenu loaded", ""), Output.ToString());
+        Assert.EndsWith(string.Join(Environment.NewLine, "Video: Main Camera plays", "0", "1", "2", "3", "Scene: MainMenu loaded", ""), Output.ToString());
     }
 
     [Fact]

@@ -34,9 +34,8 @@ public class OutroCutscene : MonoBehaviour
         outro.Play();
         // frameCount is unsigned; converted so it can compare with the signed frame index.
         long playerFrameCount = System.Convert.ToInt64(outro.frameCount);
-        // Polls each frame until playback reaches the last frame; the loop only ends when frame
-        // reaches frameCount.
-        while (outro.frame < playerFrameCount)
+        // Polls each frame until playback reaches the last frame, whose index is frameCount - 1.
+        while (outro.frame < playerFrameCount - 1)
         {
             Debug.Log(outro.frame);
             yield return null;

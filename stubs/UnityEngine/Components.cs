@@ -92,8 +92,8 @@ namespace UnityEngine.Experimental.Rendering.Universal
 
 namespace UnityEngine.Video
 {
-    /// <summary>No picture: while playing, frame rises by one each engine frame up to frameCount,
-    /// which the host sets for the clip.</summary>
+    /// <summary>No picture: while playing, frame rises by one each engine frame up to the last
+    /// frame's index, frameCount - 1, as in the engine; the host sets frameCount for the clip.</summary>
     public class VideoPlayer : Behaviour
     {
         bool playing;
@@ -109,7 +109,7 @@ namespace UnityEngine.Video
 
         void Update()
         {
-            if (playing && frame < (long)frameCount) frame++;
+            if (playing && frame < (long)frameCount - 1) frame++;
         }
     }
 }
