@@ -30,7 +30,7 @@ public class Player : MonoBehaviour
 
     public float Smer = 0f;
 
-    private Vector2 smer;
+    private Vector2 velocity;
 
     public bool IsWalking = false;
 
@@ -82,17 +82,17 @@ public class Player : MonoBehaviour
     /// </summary>
     private void KrokAudio()
     {
-        bool iWin = false;
-        foreach (PlayerAudioStep player in playerAudioSteps)
+        bool found = false;
+        foreach (PlayerAudioStep audioStep in playerAudioSteps)
         {
-            if (player.NameOfObject == NameOfAudioKrok)
+            if (audioStep.NameOfObject == NameOfAudioKrok)
             {
-                AudioKrokyPlayer.PlayOneShot(player.audioClip);
-                iWin = true;
+                AudioKrokyPlayer.PlayOneShot(audioStep.audioClip);
+                found = true;
                 break;
             }
         }
-        if (!iWin)
+        if (!found)
         {
             AudioKrokyPlayer.PlayOneShot(playerAudioSteps[0].audioClip);
         }
@@ -136,14 +136,14 @@ public class Player : MonoBehaviour
         // Only horizontal speed comes from input; the existing vertical velocity is kept so
         // gravity still works.
         float moveInput = controls.Player.Move.ReadValue<Vector2>().x;
-        smer = GetComponent<Rigidbody2D>().velocity;
-        smer.x = moveInput * WalkSpeed;
+        velocity = GetComponent<Rigidbody2D>().velocity;
+        velocity.x = moveInput * WalkSpeed;
         if (IsRunning)
         {
             // RunSpeed replaces WalkSpeed, and is not added to it.
-            smer.x = moveInput * RunSpeed;
+            velocity.x = moveInput * RunSpeed;
         }
-        GetComponent<Rigidbody2D>().velocity = smer;
+        GetComponent<Rigidbody2D>().velocity = velocity;
         // Slope alignment runs first so the ground rays in SetBooleans use the new tilt.
         GroundRotation();
         SetBooleans();
@@ -208,14 +208,13 @@ public class Player : MonoBehaviour
         {
             IsWalking = false;
         }
-        // Despite its name this is the vertical velocity.
-        float walkSpeed = GetComponent<Rigidbody2D>().velocity.y;
+        float verticalSpeed = GetComponent<Rigidbody2D>().velocity.y;
         // A falling platform forces the fall state until the downward speed passes 2.5.
         if (IsFallingPlatform)
         {
             IsFalling = true;
             
-            if (walkSpeed < -2.5)
+            if (verticalSpeed < -2.5)
             {
                 
                 IsFallingPlatform = false;
@@ -223,7 +222,7 @@ public class Player : MonoBehaviour
         }
         else
         {
-            if (walkSpeed < -2.5)
+            if (verticalSpeed < -2.5)
             {
                 IsFalling = true;
             }
@@ -234,7 +233,7 @@ public class Player : MonoBehaviour
         }
         // On ground within 1.22 units; within 2.5 units while not rising counts as about to land.
         IsOnGround = JeNaZemi(1.22f);
-        if (walkSpeed <= 0)
+        if (verticalSpeed <= 0)
         {
             IsAboveGround = JeNaZemi(2.5f);
         }
