@@ -64,22 +64,22 @@ public class CameraCutsceneStartKytka : MonoBehaviour
 IEnumerator Fade()
     {
         GameObject canvas = GameObject.Find("Canvas");
-        GameObject interactionUI = canvas.transform.Find("Fader").gameObject;
-        Color colorvar = interactionUI.GetComponent<Image>().color;
+        GameObject fader = canvas.transform.Find("Fader").gameObject;
+        Color colorvar = fader.GetComponent<Image>().color;
         // 100 steps of 0.01 alpha at 0.01 s waits, so at least one second each way, longer at low
         // frame rates.
         for (float ft = 0f; ft < 1f; ft += 0.01f) {
-            colorvar = interactionUI.GetComponent<Image>().color;
+            colorvar = fader.GetComponent<Image>().color;
             colorvar.a = ft;
-            interactionUI.GetComponent<Image>().color = colorvar;
+            fader.GetComponent<Image>().color = colorvar;
             yield return new WaitForSeconds(.01f);
         }
         EventBeforeSvetlo.Invoke();
         // Float steps can leave a last alpha of about 0.01 instead of exactly zero.
         for (float ft = 1f; ft > 0; ft -= 0.01f) {
-            colorvar = interactionUI.GetComponent<Image>().color;
+            colorvar = fader.GetComponent<Image>().color;
             colorvar.a = ft;
-            interactionUI.GetComponent<Image>().color = colorvar;
+            fader.GetComponent<Image>().color = colorvar;
             yield return new WaitForSeconds(.01f);
         }
     }

@@ -18,14 +18,14 @@ public class JustFadeIn : MonoBehaviour
     IEnumerator Fade()
     {
         GameObject canvas = GameObject.Find("Canvas");
-        GameObject interactionUI = canvas.transform.Find("Fader").gameObject;
-        Color colorvar = interactionUI.GetComponent<Image>().color;
+        GameObject fader = canvas.transform.Find("Fader").gameObject;
+        Color colorvar = fader.GetComponent<Image>().color;
         // Loop exits once ft is no longer above zero, so the final alpha set may be a small
         // positive value.
         for (float ft = 1f; ft > 0; ft -= 0.01f) {
-            colorvar = interactionUI.GetComponent<Image>().color;
+            colorvar = fader.GetComponent<Image>().color;
             colorvar.a = ft;
-            interactionUI.GetComponent<Image>().color = colorvar;
+            fader.GetComponent<Image>().color = colorvar;
             yield return new WaitForSeconds(.01f);
         }
     }

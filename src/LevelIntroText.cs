@@ -31,11 +31,10 @@ public class LevelIntroText : MonoBehaviour
         // Skipping clears the fader at once, so no typing or fade runs.
         if(SkipIntro)
         {
-            GameObject interactionUI2 = GameObject.Find("Canvas").transform.Find("Fader").gameObject;
-            Color colorvar2 = interactionUI2.GetComponent<Image>().color;
-            colorvar2 = interactionUI2.GetComponent<Image>().color;
-            colorvar2.a = 0;
-            interactionUI2.GetComponent<Image>().color = colorvar2;
+            GameObject fader = GameObject.Find("Canvas").transform.Find("Fader").gameObject;
+            Color colorvar = fader.GetComponent<Image>().color;
+            colorvar.a = 0;
+            fader.GetComponent<Image>().color = colorvar;
             gamemode.GetComponent<Gamemode>().CamStopGame = true;
             return;
         }
@@ -45,31 +44,31 @@ public class LevelIntroText : MonoBehaviour
     IEnumerator WriteTextCoroutine()
     {
         GameObject canvas = GameObject.Find("Canvas");
-        GameObject interactionUI = canvas.transform.Find("Dialog/DialogText").gameObject;
+        GameObject dialogText = canvas.transform.Find("Dialog/DialogText").gameObject;
         // Types one more character every 0.1 s; a 40-character text takes 4 s plus the 3 s hold.
         for (int i = 1; i <= Text.Length; i++) {
             // The typed prefix goes into the first placeholder of the DialogText component, so its
             // TextToReplace needs at least one slot.
-            interactionUI.GetComponent<TMP_Localization>().TextToReplace[0] = Text.Substring(0,i);
-            interactionUI.GetComponent<TMP_Localization>().UpdateText();
+            dialogText.GetComponent<TMP_Localization>().TextToReplace[0] = Text.Substring(0,i);
+            dialogText.GetComponent<TMP_Localization>().UpdateText();
             yield return new WaitForSeconds(.1f);
         }
         yield return new WaitForSeconds(3f);
         // Clears the dialog before fading the scene in.
-        interactionUI.GetComponent<TMP_Localization>().TextToReplace[0] = "";
-        interactionUI.GetComponent<TMP_Localization>().UpdateText();
+        dialogText.GetComponent<TMP_Localization>().TextToReplace[0] = "";
+        dialogText.GetComponent<TMP_Localization>().UpdateText();
         StartCoroutine(Fade());
     }
 
     IEnumerator Fade()
     {
         GameObject canvas = GameObject.Find("Canvas");
-        GameObject interactionUI = canvas.transform.Find("Fader").gameObject;
-        Color colorvar = interactionUI.GetComponent<Image>().color;
+        GameObject fader = canvas.transform.Find("Fader").gameObject;
+        Color colorvar = fader.GetComponent<Image>().color;
         for (float ft = 1f; ft > 0; ft -= 0.01f) {
-            colorvar = interactionUI.GetComponent<Image>().color;
+            colorvar = fader.GetComponent<Image>().color;
             colorvar.a = ft;
-            interactionUI.GetComponent<Image>().color = colorvar;
+            fader.GetComponent<Image>().color = colorvar;
             yield return new WaitForSeconds(.01f);
         }
         // Pause becomes available only after the fade in completes.

@@ -19,12 +19,12 @@ public class OutroCutscene : MonoBehaviour
     IEnumerator Fade()
     {
         GameObject canvas = GameObject.Find("Canvas");
-        GameObject interactionUI = canvas.transform.Find("Fader").gameObject;
-        Color colorvar = interactionUI.GetComponent<Image>().color;
+        GameObject fader = canvas.transform.Find("Fader").gameObject;
+        Color colorvar = fader.GetComponent<Image>().color;
         for (float ft = 0f; ft < 1f; ft += 0.01f) {
-            colorvar = interactionUI.GetComponent<Image>().color;
+            colorvar = fader.GetComponent<Image>().color;
             colorvar.a = ft;
-            interactionUI.GetComponent<Image>().color = colorvar;
+            fader.GetComponent<Image>().color = colorvar;
             yield return new WaitForSeconds(.01f);
         }
         // A tiny far clip plane hides the scene while the video plays, and the canvas is hidden
