@@ -103,9 +103,7 @@ public class CustomEvents : MonoBehaviour
                         {
                             NorneLix.MainConfig.ChangeConfigItem(3, resolutions[value].x.ToString());
                             NorneLix.MainConfig.ChangeConfigItem(4, resolutions[value].y.ToString());
-                            // The float components print as whole numbers, so int.Parse reads them
-                            // back, e.g. 1920 and 1080.
-                            Screen.SetResolution(int.Parse(resolutions[value].x.ToString()), int.Parse(resolutions[value].y.ToString()), Screen.fullScreen);
+                            Screen.SetResolution((int)resolutions[value].x, (int)resolutions[value].y, Screen.fullScreen);
                         }
                         break;
                     case 4:

@@ -79,8 +79,8 @@ public class Gamemode : MonoBehaviour
     {
         // Maps 0 to 100 percent to decibels: 100 gives about +0.17 dB, 50 about -11.7 dB, 0 gives
         // -80 dB.
-        MainAudioMixer.SetFloat("MusicVolume", Mathf.Log10(float.Parse(NorneLix.MainConfig.GetMusicLevel().ToString()) / 100 + 0.01f) * 40);
-	MainAudioMixer.SetFloat("SoundVolume", Mathf.Log10(float.Parse(NorneLix.MainConfig.GetSoundsLevel().ToString()) / 100 + 0.01f) * 40);
+        MainAudioMixer.SetFloat("MusicVolume", Mathf.Log10(NorneLix.MainConfig.GetMusicLevel() / 100f + 0.01f) * 40);
+	MainAudioMixer.SetFloat("SoundVolume", Mathf.Log10(NorneLix.MainConfig.GetSoundsLevel() / 100f + 0.01f) * 40);
     }
 
 }

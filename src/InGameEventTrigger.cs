@@ -48,8 +48,7 @@ public class InGameEventTrigger : MonoBehaviour
     {
             // triggered is true only in the frame the action fired, so holding the key invokes
             // once.
-            var interactMenuToggled = controls.Player.Interaction.triggered;
-            if ( interactMenuToggled && IsInTrigger == true)
+            if (controls.Player.Interaction.triggered && IsInTrigger == true)
             {
                 EventOnTriggerInteractPlayer.Invoke();
             }
